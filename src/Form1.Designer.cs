@@ -9,6 +9,7 @@ namespace DRAVIREN
         private System.IO.Ports.SerialPort serialPort1;
         private System.Windows.Forms.Label AlarmInfo;
         private System.Windows.Forms.Button ConnectButton;
+        private System.Windows.Forms.Button SetOrgButton;
         private System.Windows.Forms.Label label6;
         private System.Windows.Forms.ComboBox comports;
         private System.Windows.Forms.ProgressBar ExportProgressBar;
@@ -76,6 +77,7 @@ namespace DRAVIREN
             this.serialPort1 = new System.IO.Ports.SerialPort(this.components);
             this.AlarmInfo = new System.Windows.Forms.Label();
             this.ConnectButton = new System.Windows.Forms.Button();
+            this.SetOrgButton = new System.Windows.Forms.Button();
             this.label6 = new System.Windows.Forms.Label();
             this.comports = new System.Windows.Forms.ComboBox();
             this.ExportProgressBar = new System.Windows.Forms.ProgressBar();
@@ -156,6 +158,21 @@ namespace DRAVIREN
             this.ConnectButton.Text = "联机";
             this.ConnectButton.UseVisualStyleBackColor = false;
             this.ConnectButton.Click += new System.EventHandler(this.ConnectButton_Click);
+            // 
+            // SetOrgButton
+            // 
+            this.SetOrgButton.BackColor = System.Drawing.SystemColors.MenuHighlight;
+            this.SetOrgButton.FlatAppearance.BorderColor = System.Drawing.Color.Black;
+            this.SetOrgButton.FlatAppearance.BorderSize = 2;
+            this.SetOrgButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Aqua;
+            this.SetOrgButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.SetOrgButton.Location = new System.Drawing.Point(310, 12);
+            this.SetOrgButton.Name = "SetOrgButton";
+            this.SetOrgButton.Size = new System.Drawing.Size(94, 26);
+            this.SetOrgButton.TabIndex = 39;
+            this.SetOrgButton.Text = "设置原点";
+            this.SetOrgButton.UseVisualStyleBackColor = false;
+            this.SetOrgButton.Click += new System.EventHandler(this.SetOrgButton_Click);
             // 
             // label6
             // 
@@ -495,6 +512,7 @@ namespace DRAVIREN
             this.Controls.Add(this.ExportProgressBar);
             this.Controls.Add(this.AlarmInfo);
             this.Controls.Add(this.ConnectButton);
+            this.Controls.Add(this.SetOrgButton);
             this.Controls.Add(this.label6);
             this.Controls.Add(this.comports);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
