@@ -339,7 +339,6 @@ namespace DRAVIREN
                 catch (Exception e)
                 {
                     //如果发生异常就表明此串口不是一个可以用的串口  
-                    HaveSP  =false;
                 }
             }
             if (HaveSP) { comports.SelectedIndex = 0; }
@@ -358,7 +357,16 @@ namespace DRAVIREN
                if (serialPort1.IsOpen == false) { 
                             if (comports.SelectedItem == null) return;
                             serialPort1.PortName = comports.SelectedItem.ToString();
-                            serialPort1.Open();
+                            try
+                            {
+                                serialPort1.Open();
+                            }
+                            catch (Exception ex)
+                            {
+                                // Another program may have taken the port since the list was built.
+                                MessageBox.Show(ex.Message, "Hint", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                return;
+                            }
                         }
                 if (serialPort1.IsOpen == true)
                 {
@@ -433,8 +441,8 @@ namespace DRAVIREN
                                 Com_dataframe[Com_fillidx++] = comdata;
                                 // ComRcvTimer drops a half-received frame whose remaining bytes
                                 // never arrive. The designer sets no interval, so it ticks after
-                                // the default 100 ms.
-                                ComRcvTimer.Enabled = true;
+                                // the default 100 ms. A forms timer only ticks on the UI thread.
+                                this.BeginInvoke(new EventHandler(delegate { ComRcvTimer.Enabled = true; }));
                             }
                         }
                         else
@@ -462,7 +470,7 @@ namespace DRAVIREN
                             {
 
                                 
-                                ComRcvTimer.Enabled = false;
+                                this.BeginInvoke(new EventHandler(delegate { ComRcvTimer.Enabled = false; }));
                                 // The check runs over the whole frame including its check byte,
                                 // and an intact frame gives 0. A frame that fails is dropped
                                 // silently.
@@ -818,11 +826,22 @@ namespace DRAVIREN
                 j = 0;
                 //获取要保存的文件流
                 System.IO.Stream myStream;
+                System.IO.StreamWriter sw;
+                try
+                {
                 // The file is tab-separated text, header row first, written in GB2312 so the
                 // Chinese column names keep their characters.
                 myStream = saveFileDialog.OpenFile();
                 //获得写入器
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(myStream, Encoding.GetEncoding("gb2312"));
+                sw = new System.IO.StreamWriter(myStream, Encoding.GetEncoding("gb2312"));
+                }
+                catch (Exception e)
+                {
+                    // The file may be held by another program.
+                    MessageBox.Show(e.Message, "Hint", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    ExportProgressBar.Visible = false;
+                    return;
+                }
                 string str = "";
                 try
                 {
@@ -863,6 +882,8 @@ namespace DRAVIREN
                 catch (Exception e)
                 {
                     MessageBox.Show(e.Message, "Hint", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    ExportProgressBar.Visible = false;
+                    return;
                 }
                 finally
                 {
@@ -920,6 +941,10 @@ namespace DRAVIREN
             while (serialPort1.BytesToWrite!=0) { }  
             serialPort1.DiscardInBuffer();
             Thread.Sleep(300);
+            // Close waits for a DataReceived handler that may itself wait in Invoke for this
+            // thread, so the port closes on another thread, and the UI resets after it.
+            new Thread(delegate ()
+            {
             serialPort1.Close();
 
             this.Invoke(new EventHandler(delegate
@@ -932,6 +957,7 @@ namespace DRAVIREN
 
             }
                 ));
+            }).Start();
             TestRecordGetButton.Enabled = false;
 
         }

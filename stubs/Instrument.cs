@@ -25,8 +25,12 @@ namespace Stubs
         /// </summary>
         public static bool CablePulled { get; set; }
 
+        /// <summary>
+        /// One program at a time holds the port.
+        /// </summary>
         internal static void Plug(SerialPort serialPort)
         {
+            if (port != null) throw new UnauthorizedAccessException("Access to the port '" + PortName + "' is denied.");
             port = serialPort;
         }
 

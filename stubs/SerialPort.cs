@@ -11,6 +11,7 @@ namespace System.IO.Ports
     public class SerialPort : Component
     {
         private readonly Queue<byte> received = new Queue<byte>();
+        private readonly object handling = new object();
         private bool dataArrived;
         private bool raising;
 
@@ -54,16 +55,22 @@ namespace System.IO.Ports
         {
             if (PortName != Instrument.PortName)
                 throw new IOException("The port '" + PortName + "' does not exist.");
-            IsOpen = true;
             Instrument.Plug(this);
+            IsOpen = true;
         }
 
+        /// <summary>
+        /// Waits for a DataReceived handler that is running, as the Windows port does.
+        /// </summary>
         public void Close()
         {
-            if (!IsOpen) return;
-            IsOpen = false;
-            Instrument.Unplug(this);
-            DiscardInBuffer();
+            lock (handling)
+            {
+                if (!IsOpen) return;
+                IsOpen = false;
+                Instrument.Unplug(this);
+                DiscardInBuffer();
+            }
         }
 
         public void Write(byte[] buffer, int offset, int count)
@@ -113,7 +120,7 @@ namespace System.IO.Ports
                     }
                     dataArrived = false;
                 }
-                DataReceived?.Invoke(this, null);
+                lock (handling) DataReceived?.Invoke(this, null);
             }
         }
 

@@ -53,6 +53,9 @@ namespace DRAVIREN.Tests
 
         public void Dispose()
         {
+            // Replies already on their way reach the form before it closes its port.
+            Instrument.CablePulled = true;
+            Pump(100);
             form.Dispose();
         }
 
@@ -132,6 +135,15 @@ namespace DRAVIREN.Tests
             Assert.False(PortOpen);
 
             Get<ComboBox>("comports").SelectedIndex = 0;
+            // Another program has taken the port since the list was built.
+            Type portType = typeof(Instrument).Assembly.GetType("System.IO.Ports.SerialPort");
+            using (var otherProgram = (IDisposable)Activator.CreateInstance(portType, "COM1"))
+            {
+                portType.GetMethod("Open").Invoke(otherProgram, null);
+                ClickAnswering("ConnectButton", Press("OK"));
+                Assert.Equal("联机", Text("ConnectButton"));
+                Assert.False(PortOpen);
+            }
             Connect();
             Assert.Equal("已联机", Text("AlarmInfo"));
             Assert.Equal("断开", Text("ConnectButton"));
@@ -152,6 +164,40 @@ namespace DRAVIREN.Tests
             Assert.Equal("联机", Text("ConnectButton"));
             Assert.False(Get<Button>("TestRecordGetButton").Enabled);
             Assert.False(PortOpen);
+
+            // A reply that comes while the watchdog is closing the port.
+            Instrument.CablePulled = false;
+            Connect();
+            Instrument.CablePulled = true;
+            // The watchdog fires 3500 ms after this reply and then sleeps for 600 ms; the next
+            // reply comes in the middle of that.
+            SendPulled(Frame(0x01));
+            new Thread(() => { Thread.Sleep(3800); SendPulled(Frame(0x01)); }).Start();
+            // A deadlock holds this thread in Close; the interrupt turns it into a failure.
+            Thread ui = Thread.CurrentThread;
+            var answered = new ManualResetEvent(false);
+            new Thread(() => { if (!answered.WaitOne(10000)) ui.Interrupt(); }).Start();
+            try
+            {
+                Assert.True(WaitFor(() => !PortOpen, 8000));
+                Pump(300);
+            }
+            finally
+            {
+                answered.Set();
+            }
+            Assert.Equal("联机", Text("ConnectButton"));
+            Assert.Equal("未联机", Text("AlarmInfo"));
+        }
+
+        /// <summary>
+        /// A frame from the instrument while its cable is otherwise pulled.
+        /// </summary>
+        static void SendPulled(byte[] frame)
+        {
+            Instrument.CablePulled = false;
+            Instrument.Send(frame);
+            Instrument.CablePulled = true;
         }
 
         [Fact]
@@ -187,30 +233,43 @@ namespace DRAVIREN.Tests
             Export(path);
             var rows = Grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("\t", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value)));
             Assert.Equal(new[] { header }.Concat(rows), File.ReadAllLines(path, Gb2312));
+
+            // Another program holds the file.
+            using (var otherProgram = File.Open(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                ClickAnswering("TestRecordExportButton", TypePath(path), "key Return", Press("OK"),
+                    "sleep 1", Press("OK"));
+            Assert.False(Get<ProgressBar>("ExportProgressBar").Visible);
         }
 
         /// <summary>
-        /// Clicks 导出记录 while a user, xdotool on another thread, types the path into the real
-        /// save dialog and answers No to opening the file.
+        /// Clicks 导出记录 while the user types the path into the real save dialog and answers No
+        /// to opening the file.
         /// </summary>
         void Export(string path)
         {
             File.Delete(path);
-            var user = new Thread(() =>
-            {
-                Xdotool("search --sync --onlyvisible --name \"Export Excel File\" windowfocus --sync type --delay 20 \"" + path + "\"");
-                Xdotool("key Return");
-                Xdotool("search --sync --onlyvisible --name ^No$ mousemove --window %1 5 5 click 1");
-            });
-            user.Start();
-            Click("TestRecordExportButton");
-            user.Join();
+            ClickAnswering("TestRecordExportButton", TypePath(path), "key Return", Press("No"));
         }
 
-        static void Xdotool(string arguments)
+        static string Press(string button) => "search --sync --onlyvisible --name ^" + button + "$ sleep 0.5 mousemove --window %1 5 5 click 1";
+
+        static string TypePath(string path) =>
+            "search --sync --onlyvisible --name \"Export Excel File\" windowfocus --sync sleep 0.5 type --delay 20 \"" + path + "\"";
+
+        /// <summary>
+        /// Clicks a button while a user, xdotool on another thread, answers the dialogs it opens.
+        /// </summary>
+        void ClickAnswering(string name, params string[] steps)
         {
-            using (var process = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
-                Assert.True(process.WaitForExit(20000), "xdotool " + arguments);
+            var user = new Thread(() =>
+            {
+                foreach (string step in steps)
+                    using (var process = Process.Start(new ProcessStartInfo("xdotool", step) { UseShellExecute = false }))
+                        if (!process.WaitForExit(20000)) process.Kill();
+            });
+            user.Start();
+            Click(name);
+            user.Join();
         }
 
         [Fact]
