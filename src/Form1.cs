@@ -460,7 +460,7 @@ namespace DRAVIREN
                             // check byte.
                             if (Com_fillidx == 2)//如果已经接到长度
                             {
-                                framelength = Convert.ToByte(comdata);
+                                framelength = comdata;
                             }
 
 
@@ -812,7 +812,7 @@ namespace DRAVIREN
 
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {//保存文件的路径
-                string strFileName = saveFileDialog.FileName.ToString();
+                string strFileName = saveFileDialog.FileName;
 
                 int rowCount = 0;
                 int j;
@@ -852,7 +852,7 @@ namespace DRAVIREN
                         {
                             str += "\t";
                         }
-                        str += TableName.Columns[i].ColumnName.ToString();
+                        str += TableName.Columns[i].ColumnName;
 
                     }
                     sw.WriteLine(str);
