@@ -991,7 +991,7 @@ namespace DRAVIREN
 
         private void SetOrgButton_Click(object sender, EventArgs e)
         {
-            byte[] btTmpSend = { 0xff, 0x06, 23, 0xd3, 0x3d, 0x00 }; 
+            byte[] btTmpSend = { 0xff, 0x06, 0x17, 0xd3, 0x3d, 0x00 }; 
 
 
           
