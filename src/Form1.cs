@@ -800,7 +800,7 @@ namespace DRAVIREN
         /// <summary>
         /// datatable导出到excel
         /// </summary>
-        public void ExportDataToExcel(System.Data.DataTable TableName,string FileName)
+        public void ExportDataToExcel(System.Data.DataTable Table,string FileName)
         {//保存文件对话框设置初始值；
             SaveFileDialog saveFileDialog = new SaveFileDialog();
             saveFileDialog.Title = "Export Excel File";
@@ -818,7 +818,7 @@ namespace DRAVIREN
                 int j;
 
                 //定义进度条
-                rowCount = TableName.Rows.Count;
+                rowCount = Table.Rows.Count;
                 // With an empty table Maximum is 0 and only the header row is written.
                 ExportProgressBar.Maximum = rowCount;
                 ExportProgressBar.Visible = true;
@@ -846,31 +846,31 @@ namespace DRAVIREN
                 try
                 {
 
-                    for (int i = 0; i < TableName.Columns.Count; i++)
+                    for (int i = 0; i < Table.Columns.Count; i++)
                     {
                         if (i > 0)
                         {
                             str += "\t";
                         }
-                        str += TableName.Columns[i].ColumnName;
+                        str += Table.Columns[i].ColumnName;
 
                     }
                     sw.WriteLine(str);
                     //写内容
-                    for (int i = 0; i < TableName.Rows.Count; i++)
+                    for (int i = 0; i < Table.Rows.Count; i++)
                     {
                         j++;
                         ExportProgressBar.Value = j;
                         Application.DoEvents();//应用程序让Windows处理消息队列中的所有当前消息然后返回到当前代码继续执行。
 
                         string tempStr = "";
-                        for (int k = 0; k < TableName.Columns.Count; k++)
+                        for (int k = 0; k < Table.Columns.Count; k++)
                         {
                             if (k > 0)
                             {
                                 tempStr += "\t";
                             }
-                            tempStr += TableName.Rows[i][k].ToString();
+                            tempStr += Table.Rows[i][k].ToString();
                         }
                         sw.WriteLine(tempStr);
                     }
