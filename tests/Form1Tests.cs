@@ -236,8 +236,8 @@ namespace DRAVIREN.Tests
 
             // Another program holds the file.
             using (var otherProgram = File.Open(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
-                ClickAnswering("TestRecordExportButton", TypePath(path), "key Return", Press("OK"),
-                    "sleep 1", Press("OK"));
+                // OK to overwriting it, then OK to the error.
+                ClickAnswering("TestRecordExportButton", TypePath(path), "xdotool key Return", Press("OK"));
             Assert.False(Get<ProgressBar>("ExportProgressBar").Visible);
         }
 
@@ -248,24 +248,35 @@ namespace DRAVIREN.Tests
         void Export(string path)
         {
             File.Delete(path);
-            ClickAnswering("TestRecordExportButton", TypePath(path), "key Return", Press("No"));
+            ClickAnswering("TestRecordExportButton", TypePath(path), "xdotool key Return", Press("No"));
         }
 
-        static string Press(string button) => "search --sync --onlyvisible --name ^" + button + "$ sleep 0.5 mousemove --window %1 5 5 click 1";
+        // Mono drops input that comes while a dialog is still coming up, and may make a dialog's
+        // windows anew then; each control's X window is named by its text. So a button is clicked
+        // until no window of its name has been up for 3 s, and the path is typed again until the
+        // file name box shows it.
+        static string Press(string button) =>
+            "xdotool search --sync --onlyvisible --name '^" + button + "$' > /dev/null; gone=0\n" +
+            "while [ $gone -lt 3 ]; do w=$(xdotool search --onlyvisible --name '^" + button + "$' | head -n 1)\n" +
+            "if [ -n \"$w\" ]; then xdotool mousemove --window $w 5 5 click 1; gone=0; else gone=$((gone + 1)); fi; sleep 1; done";
 
         static string TypePath(string path) =>
-            "search --sync --onlyvisible --name \"Export Excel File\" windowfocus --sync sleep 0.5 type --delay 20 \"" + path + "\"";
+            "until xdotool search --onlyvisible --name '^" + path + "$' > /dev/null; do xdotool search --sync --onlyvisible " +
+            "--name 'Export Excel File' windowfocus --sync sleep 0.5 key End shift+Home type --delay 20 '" + path + "'; sleep 1; done";
 
         /// <summary>
-        /// Clicks a button while a user, xdotool on another thread, answers the dialogs it opens.
+        /// Clicks a button while a user, a shell running xdotool steps, answers the dialogs it opens.
         /// </summary>
         void ClickAnswering(string name, params string[] steps)
         {
             var user = new Thread(() =>
             {
-                foreach (string step in steps)
-                    using (var process = Process.Start(new ProcessStartInfo("xdotool", step) { UseShellExecute = false }))
-                        if (!process.WaitForExit(20000)) process.Kill();
+                using (var shell = Process.Start(new ProcessStartInfo("sh") { UseShellExecute = false, RedirectStandardInput = true }))
+                {
+                    shell.StandardInput.WriteLine(string.Join("\n", steps));
+                    shell.StandardInput.Close();
+                    if (!shell.WaitForExit(60000)) shell.Kill();
+                }
             });
             user.Start();
             Click(name);
